@@ -19,6 +19,7 @@ namespace RENBEVIA.Foundation.Logger.AppCenter
 		public static void Init(IBasicServiceCollection serviceCollection, IBasicLocator basicLocator)
 		{
 			serviceCollection.RegisterSingleton<IAppCenterTracker, AppCenterTracker>();
+			basicLocator.RegisterToLocatorIsInitialized(OnLocatorInitialized);
 
 			void OnLocatorInitialized(IBasicLocator locator)
 			{

@@ -1,4 +1,5 @@
 using RENBEVIA.Foundation.Locator.Basic;
+using RENBEVIA.Foundation.MetaInformation;
 using Xunit;
 
 namespace RENBEVIA.Foundation.Logger.AppCenter;
@@ -74,5 +75,21 @@ public class AppCenterTests
 		Assert.False(tracker.TrackEvents(""));
 		Assert.False(tracker.TrackEvents("e", new Dictionary<string, string> { [new string('k', 125)] = "" }));
 		Assert.False(tracker.TrackEvents("e", new Dictionary<string, string> { [""] = new string('v', 125) }));
+	}
+
+	[Fact]
+	public void InitializeRegistersMetaInformationOnce()
+	{
+		locator.RegisterSingleton<IMetaInformationManager, MetaInformationManager>();
+		locator.Initialize();
+		locator.Initialize();
+		Assert.Equal(2, Sent.Split("[MetaInformation]").Length);
+	}
+
+	[Fact]
+	public void InitializeWithoutManagerWritesError()
+	{
+		locator.Initialize();
+		Assert.Contains("IMetaInformationManager", Sent);
 	}
 }
