@@ -40,7 +40,7 @@ namespace RENBEVIA.Foundation.Logger.AppCenter
 		{
 			try
 			{
-				System.Console.WriteLine("[Locator] Adding Logger.AppCenter To Meta Information.");
+				Console.WriteLine("[Locator] Adding Logger.AppCenter To Meta Information.");
 				var metaInformationManager = locator.Resolve<IMetaInformationManager>();
 				var metaInfo = MetaInformationData.FromType(typeof(AppCenter));
 				metaInformationManager.RegisterInformation(metaInfo);
