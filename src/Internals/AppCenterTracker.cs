@@ -67,7 +67,7 @@ namespace RENBEVIA.Foundation.Logger.AppCenter.Internals
 			Analytics.TrackEvent(eventName, properties);
 		}
 
-		public  bool TrackEvents(string eventName, IDictionary<string, string> eventProperties = null)
+		public bool TrackEvents(string eventName, IDictionary<string, string> eventProperties = null)
 		{
 			// Names of 256 or more characters are rejected; 255 passes. False means nothing was
 			// sent.
